@@ -1,0 +1,7 @@
+// Stand-in for the Text of Unity's UI.
+namespace UnityEngine.UI;
+
+public class Text : MonoBehaviour {
+
+    public string text;
+}

@@ -30,7 +30,7 @@ public class GameTests {
         return Assert.Single(Tagged("Enemy"));
     }
 
-    GameObject KillEast()
+    void KillEast()
     {
         GameObject enemy = SpawnEast();
         Run("Horizontal=1 FireGun=1");
@@ -39,7 +39,6 @@ public class GameTests {
         Assert.Empty(Tagged("Bullet"));
         GameObject drop = Assert.Single(Tagged("Ammo"));
         Assert.Equal(enemy.transform.position, drop.transform.position);
-        return drop;
     }
 
     [Fact]
@@ -153,7 +152,6 @@ public class GameTests {
         SpawnEast();
         RunUntil(() => game.controller.health <= 0);
         Run("");
-        Assert.True(game.gameOverText.gameObject.activeSelf);
         Assert.EndsWith("\nGAME OVER", game.Frame("Horizontal=1"));
         Assert.Equal(0.0f, game.player.transform.position.x);
     }

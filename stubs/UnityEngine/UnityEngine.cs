@@ -53,7 +53,7 @@ public class GameObject : Object {
 
 public static class PlayerLoop {
 
-    public static List<GameObject> scene = new List<GameObject>();
+    internal static List<GameObject> scene = new();
     internal static HashSet<Object> destroyed = new();
     static HashSet<(Collider2D, Collider2D)> touching = new();
 

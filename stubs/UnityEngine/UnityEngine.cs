@@ -82,7 +82,10 @@ public static class PlayerLoop {
             for (int j = i + 1; j < colliders.Length; j++)
             {
                 Collider2D a = colliders[i], b = colliders[j];
-                if (a.Overlaps(b) && overlapping.Add((a, b)) && !touching.Contains((a, b)))
+                if (!a.Overlaps(b))
+                    continue;
+                overlapping.Add((a, b));
+                if (!touching.Contains((a, b)))
                 {
                     Touch(a, b);
                     Touch(b, a);

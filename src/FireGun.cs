@@ -18,10 +18,11 @@ public class FireGun : MonoBehaviour {
 
 	void Update () 
     {
-        if (Input.GetAxisRaw("FireGun") > 0 && !fired)
+        if (Input.GetAxisRaw("FireGun") > 0 && !fired && ammo > 0)
         {
             dir = anim.CurState;
             fired = true;
+            ammo--;
             GameObject newBullet = Instantiate(bullet) as GameObject;
 
             Vector2 pos = transform.position;

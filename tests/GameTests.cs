@@ -59,6 +59,7 @@ public class GameTests {
     public void FireGunShootsOneBulletPerPressTheWayThePlayerFaces()
     {
         game.enemyMgr.maxEnemies = 0;
+        game.gun.ammo = 2;
         Run("FireGun=1", 2);
         Run("Horizontal=1");
         Run("Horizontal=1 FireGun=1");
@@ -70,6 +71,8 @@ public class GameTests {
         Assert.Equal(-0.3f - 13 * 0.05f, bullets[0].transform.position.y, 4);
         Assert.Equal(0.2f + 0.2f + 10 * 0.05f, bullets[1].transform.position.x, 4);
         Run("", 35);
+        Assert.Empty(Tagged("Bullet"));
+        Run("FireGun=1");
         Assert.Empty(Tagged("Bullet"));
     }
 
@@ -131,8 +134,8 @@ public class GameTests {
     public void TouchingAmmoAddsItsBulletsToTheGun()
     {
         KillEast();
-        RunUntil(() => game.gun.ammo > 10, "Horizontal=1");
-        Assert.Equal(15, game.gun.ammo);
+        RunUntil(() => game.gun.ammo > 9, "Horizontal=1");
+        Assert.Equal(14, game.gun.ammo);
         Assert.Empty(Tagged("Ammo"));
     }
 

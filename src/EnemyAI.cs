@@ -62,7 +62,7 @@ public class EnemyAI : MonoBehaviour {
 
     public void OnDeath()
     {
-        GameObject healthPickUp = Instantiate(drop) as GameObject;
-        healthPickUp.transform.position = this.transform.position;
+        GameObject pickUp = Instantiate(drop) as GameObject;
+        pickUp.transform.position = this.transform.position;
     }
 }
